@@ -57,8 +57,7 @@ namespace HeartyStatusViewer
             if (StatusFlag.IndexOf('W') != -1) { str += "Win "; }
             if(str.Length > 0)
             {
-                int len = str.Length;
-                str = str.Substring(0, len-1);
+                str = str.Substring(0, str.Length - 1);
             }
             return str;
         }
